@@ -89,13 +89,14 @@ public static class Game
         float.TryParse(words[1], out float value);
         int frames = 1;
         told = "";
+        LevelManagerBehaviourScript levels = Script<LevelManagerBehaviourScript>("LevelManager");
         BallBehaviourScript ball = Script<BallBehaviourScript>("Ball");
         GameManagerBehaviourScript game = Script<GameManagerBehaviourScript>("GameManager");
         Slider slider = Script<Slider>(words[0] == "radius" ? "SliderRadius" : "SliderMass");
         switch (words[0])
         {
-            case "level" when GameObject.Find("LevelManager") != null:
-                Script<LevelManagerBehaviourScript>("LevelManager").LoadLevel(words[1]);
+            case "level" when levels != null:
+                levels.LoadLevel(words[1]);
                 break;
             case "radius" when slider != null:
                 slider.value = value;

@@ -23,8 +23,6 @@ namespace UnityEngine
             all.Add(this);
         }
 
-        public bool activeSelf => this.active;
-
         public bool activeInHierarchy => this.active && (this.transform.parent == null || this.transform.parent.gameObject.activeInHierarchy);
 
         /** Finds the active object of that name. */
@@ -61,7 +59,7 @@ namespace UnityEngine
             T found = this.GetComponent<T>();
             foreach (Transform child in this.transform.children)
             {
-                if (found == null && child.gameObject.activeSelf)
+                if (found == null && child.gameObject.active)
                 {
                     found = child.gameObject.GetComponentInChildren<T>();
                 }
