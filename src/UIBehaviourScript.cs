@@ -70,9 +70,10 @@ public class UIBehaviourScript : MonoBehaviour
         // Controls are hidden so the player can't change or release the ball while the result is
         // on screen.
         hideUserControls();
-        // The result label is the first Text component under resultsPanel. It is set before
-        // showResults, which writes to TxtTries.
-        resultsPanel.GetComponentInChildren<Text>().text = "WIN";
+        // The result label is the first Text component under resultsPanel, looked up with inactive
+        // objects included as the panel is still hidden. It is set before showResults, which
+        // writes to TxtTries.
+        resultsPanel.GetComponentInChildren<Text>(true).text = "WIN";
         showResults();
     }
 
@@ -82,7 +83,7 @@ public class UIBehaviourScript : MonoBehaviour
     public void showLose()
     {
         hideUserControls();
-        resultsPanel.GetComponentInChildren<Text>().text = "LOSE";
+        resultsPanel.GetComponentInChildren<Text>(true).text = "LOSE";
         showResults();
     }
 
