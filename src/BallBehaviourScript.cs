@@ -5,7 +5,7 @@ public class BallBehaviourScript : MonoBehaviour
 
     private float dispSpeed;
     private bool released;
-    private float timeIddle;
+    private float timeIdle;
     private static float IDLE_TIME = 3.0f;
 
     private Vector3 lastPosition = Vector3.zero;
@@ -36,20 +36,20 @@ public class BallBehaviourScript : MonoBehaviour
             // The loss fires only after the ball has stayed at or below 0.05 units/s for IDLE_TIME
             // seconds. Once that time is reached, showLose runs on every physics step until the
             // ball moves or is blocked.
-            if (this.timeIddle >= IDLE_TIME)
+            if (this.timeIdle >= IDLE_TIME)
             {
                 GameObject.Find("UI").GetComponent<UIBehaviourScript>().showLose();
             }
             else
             {
-                this.timeIddle += Time.deltaTime;
+                this.timeIdle += Time.deltaTime;
             }
         }
         else
         {
             // Any movement above the threshold, or a blocked ball, starts the idle count again
             // from zero.
-            this.timeIddle = 0.0f;
+            this.timeIdle = 0.0f;
         }
 
         // Updates last position of the player
