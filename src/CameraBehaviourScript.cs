@@ -29,12 +29,12 @@ public class CameraBehaviourScript : MonoBehaviour
         // While the right mouse button is held, the camera stops following the ball.
         if (this.panCamera)
         {
-            Vector3 worldPos1 = Input.mousePosition;
-            worldPos1.z = Mathf.Infinity;
+            Vector3 mousePosition = Input.mousePosition;
+            mousePosition.z = Mathf.Infinity;
 
             var hit = Physics2D.Raycast(
-                worldPos1,
-                worldPos1 - Camera.main.ScreenToWorldPoint(worldPos1),
+                mousePosition,
+                mousePosition - Camera.main.ScreenToWorldPoint(mousePosition),
                 Mathf.Infinity);
         }
         else 
