@@ -2,9 +2,9 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// One test a job of the game, then the rules the jobs rest on; all share the engine's state, so
-// they sit in one class and run one at a time.
-public class JobTests
+// One test for each thing the player does, then the rules those rest on; all share the engine's
+// state, so they sit in one class and run one at a time.
+public class GameTests
 {
     private static string Play(string scene, params string[] commands)
     {
